@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using Sys.User;
 using Xunit;
 namespace Sys.Tests
@@ -24,6 +25,28 @@ namespace Sys.Tests
 				login.DelIP(conn, ip);
 				Assert.False(login.IsExistIP(conn, ip));
 				Assert.Equal(ConnectionState.Closed, conn.State);
+			}
+		}
+
+		[Fact]
+		public void SetConnAndSetCustConnBuildTheirStrings()
+		{
+			Assert.Equal("packet size=4096;integrated security=SSPI;persist security info=False;data source=(local);initial catalog=wms",
+				Login.SetCustConn());
+			string cfg = File.ReadAllText(LoginFixture.ServerCfg);
+			try
+			{
+				Assert.Equal("data source=(local);initial catalog=wms;persist security info=False;user id=wms;password=wms123;"
+					+ "workstation id=(local);packet size=4096;timeout=10", Login.SetConn());
+				File.WriteAllText(LoginFixture.ServerCfg, cfg.Replace("<SetName>SQL</SetName>", "<SetName>NT</SetName>"));
+				Assert.Equal("workstation id=(local);packet size=4096;timeout=10;integrated security=SSPI;data source=(local)"
+					+ " ;persist security info=False;initial catalog=wms", Login.SetConn());
+				File.Delete(LoginFixture.ServerCfg);
+				Assert.Equal("wrong", Login.SetConn());
+			}
+			finally
+			{
+				File.WriteAllText(LoginFixture.ServerCfg, cfg);
 			}
 		}
 	}
