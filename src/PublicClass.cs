@@ -231,14 +231,14 @@ namespace Sys
 				conn.Open();
 			DB DBconn=new DataBase.DB(conn);
 			SqlTransaction myTrans=conn.BeginTransaction();
-			string selectString="select InNo,WHCode from InOrder where InDate >= '"+Convert.ToDateTime(beginTime)+"' and " +
-				" InDate <= '"+Convert.ToDateTime(endTime)+"' ";
-			DBconn.SelectDataSetCommandSql=selectString;
-			DataSet dsInNO=new DataSet();
-			dsInNO=DBconn.ExcuteDataSet(myTrans);
-			string WHCode="";
 			try
 			{
+				string selectString="select InNo,WHCode from InOrder where InDate >= '"+Convert.ToDateTime(beginTime)+"' and " +
+					" InDate <= '"+Convert.ToDateTime(endTime)+"' ";
+				DBconn.SelectDataSetCommandSql=selectString;
+				DataSet dsInNO=new DataSet();
+				dsInNO=DBconn.ExcuteDataSet(myTrans);
+				string WHCode="";
 				if(dsInNO.Tables.Count>0 && dsInNO.Tables[0].Rows.Count>0)
 				{
 					for(int i=0;i<dsInNO.Tables[0].Rows.Count;i++)
