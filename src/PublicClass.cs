@@ -236,8 +236,7 @@ namespace Sys
 				string selectString="select InNo,WHCode from InOrder where InDate >= '"+Convert.ToDateTime(beginTime)+"' and " +
 					" InDate <= '"+Convert.ToDateTime(endTime)+"' ";
 				DBconn.SelectDataSetCommandSql=selectString;
-				DataSet dsInNO=new DataSet();
-				dsInNO=DBconn.ExcuteDataSet(myTrans);
+				DataSet dsInNO=DBconn.ExcuteDataSet(myTrans);
 				string WHCode="";
 				if(dsInNO.Tables.Count>0 && dsInNO.Tables[0].Rows.Count>0)
 				{
@@ -248,16 +247,14 @@ namespace Sys
 						//得到SO号
 						string getSOString="select distinct a.ReceiveNo,  a.SONo  from so_in as b left join ReceiveOrder as a " +
 							" on a.SONo = b.SONo where b.InNo = '"+InNo+"' and a.WHCode ='"+WHCode+"'";
-						DataSet dsSO=new DataSet();
 
 						DBconn.SelectDataSetCommandSql=getSOString;
-						dsSO=DBconn.ExcuteDataSet(myTrans);
+						DataSet dsSO=DBconn.ExcuteDataSet(myTrans);
 
 						//先删除出仓
-						DataSet dsOut=new DataSet();
 						string getOutNo="select OutNo from CLPDetail where INNO = '"+InNo+"'";
 						DBconn.SelectDataSetCommandSql=getOutNo;
-						dsOut=DBconn.ExcuteDataSet(myTrans);
+						DataSet dsOut=DBconn.ExcuteDataSet(myTrans);
 				
 						//取到out单
 						if(dsOut.Tables.Count>0 && dsOut.Tables[0].Rows.Count>0)

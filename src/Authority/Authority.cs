@@ -45,9 +45,7 @@ namespace Sys.Authority
 		{
 			DB db = new DataBase.DB(conn);
 			db.SelectDataSetCommandSql = "select * from Authority";
-			DataSet ds = new DataSet();
-			DataView dv = new DataView();
-			ds = db.ExcuteDataSet();
+			DataSet ds = db.ExcuteDataSet();
 			return ds;
 		}
 

@@ -34,7 +34,6 @@ namespace Sys.User
 			{         
 				ret.AppendFormat("{0:X2}", b);       
 			}      
-			string kk=ret.ToString();
 			return ret.ToString();	
 			
 		}
@@ -63,7 +62,6 @@ namespace Sys.User
 			CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(), CryptoStreamMode.Write);      
 			cs.Write(inputByteArray, 0, inputByteArray.Length );       
 			cs.FlushFinalBlock();      
-			StringBuilder ret = new StringBuilder();
 
 			return System.Text.Encoding.Default.GetString(ms.ToArray());
 			

@@ -34,8 +34,7 @@ namespace Sys.User
 			string sWHCode=SqlText(Authority.Authority.user_WHCode);
 			DB db = new DataBase.DB(conn);
 			db.SelectDataSetCommandSql ="select IPString from Logined where WHCode = '"+sWHCode+"'";
-			DataSet ds = new DataSet();
-			ds = db.ExcuteDataSet();
+			DataSet ds = db.ExcuteDataSet();
 			return ds;
 		}
 
@@ -46,8 +45,7 @@ namespace Sys.User
 			string executeSQL = "select * from Logined where IPString = '"+SqlText(ip)+"' and WHCode = '"+sWHCode+"'";
 			DB db = new DataBase.DB(conn);
 			db.SelectDataSetCommandSql=executeSQL;
-			DataSet ds = new DataSet();
-			ds = db.ExcuteDataSet();
+			DataSet ds = db.ExcuteDataSet();
 			if(ds.Tables.Count>0 && ds.Tables[0].Rows.Count>0)
 			{
 				if(ds.Tables[0].Rows[0][0].ToString()!="")
@@ -121,7 +119,6 @@ namespace Sys.User
 						string tmpFile = EnCode.Decrypt(dv[0]["Server"].ToString().Trim());
                         if (tmpFile != "(local)")
 						{
-							server="";
                             server = System.Net.Dns.Resolve(EnCode.Decrypt(dv[0]["Server"].ToString())).AddressList[0].ToString();
 						}
 						else
