@@ -29,10 +29,6 @@ namespace Sys.Authority
 			{
 				flag = Convert.ToBoolean(Convert.ToInt32(currAuthorityString.Substring(AuthorityIndex,1)));
 			}
-			if (!flag)
-			{
-				flag = false;
-			}
 			return flag;
 		}
 
