@@ -116,14 +116,14 @@ namespace Sys.User
 					if(dv.Count>0)
 					{
 						Type=dv[0]["SetName"].ToString();
-						string tmpFile = EnCode.Decrypt(dv[0]["Server"].ToString().Trim());
-                        if (tmpFile != "(local)")
+						string tmpServer = EnCode.Decrypt(dv[0]["Server"].ToString().Trim());
+                        if (tmpServer != "(local)")
 						{
                             server = System.Net.Dns.Resolve(EnCode.Decrypt(dv[0]["Server"].ToString())).AddressList[0].ToString();
 						}
 						else
 						{
-							server=tmpFile;
+							server=tmpServer;
 						}
 						database=EnCode.Decrypt(dv[0]["DataBase"].ToString());
 						usrid=EnCode.Decrypt(dv[0]["User"].ToString());
